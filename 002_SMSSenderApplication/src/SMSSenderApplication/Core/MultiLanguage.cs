@@ -49,16 +49,16 @@ namespace SMSSenderApplication.Core
       }
 
     /// <summary>
-    /// The key must hold at least one "~", e.g. "frmOpenSaveFile~FormCaption", or k[1] throws. A
-    /// key missing from the dictionary throws; the default-language fallback is used only when the
-    /// stored string is null or empty.
+    /// The key must hold at least one "~", e.g. "frmOpenSaveFile~FormCaption", or k[1] throws. When
+    /// the selected language has no string, or an empty one, for the key, the default language's
+    /// string is used; a key missing in the default language too throws.
     /// </summary>
     public string GetString(string key)
       {
       string[] k = key.Split("~".ToCharArray());
       string s = null;
 
-      s = _MultiLanguageStrings[string.Format("{0}~{1}~{2}", _SelectedLanguage, k[0], k[1])];
+      _MultiLanguageStrings.TryGetValue(string.Format("{0}~{1}~{2}", _SelectedLanguage, k[0], k[1]), out s);
       if (string.IsNullOrEmpty(s))
         {
         s = _MultiLanguageStrings[string.Format("{0}~{1}~{2}", ((Languages)ProjectClassParameters.DefaultLanguage).ToString(), k[0], k[1])];

@@ -50,7 +50,9 @@ namespace SMSSenderApplication.Core
 			if (ProjectClassParameters.Configuration != null)
 				ProjectClassParameters.LanguageManager.SelectedLanguage = ProjectClassParameters.Configuration.Language;
 
-			if (continueWork)
+			if (continueWork && Array.IndexOf(Environment.GetCommandLineArgs(), "/tray") != -1)
+				Application.Run(new frmMainTrayBar());
+			else if (continueWork)
 				Application.Run(new frmMainStandard());
 		}
 	}

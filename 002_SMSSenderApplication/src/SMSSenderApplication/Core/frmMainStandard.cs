@@ -47,6 +47,7 @@ namespace SMSSenderApplication.Core
 		{
 			ProjectClassParameters.LanguageManager.SelectedLanguageChanged +=
 				new MultiLanguage.SelectedLanguageChangedEventHandler(LanguageManager_SelectedLanguageChanged);
+			this.Closing += new CancelEventHandler(Form_OnClosing);
 
 			if (ProjectClassParameters.Configuration.CreditCheckAuto)
 			{
@@ -71,7 +72,7 @@ namespace SMSSenderApplication.Core
 					ProjectClassParameters.Configuration.Username
 					);
 
-				this.tsslCredits.ToolTipText = credits.ToString().Substring(2);
+				this.tsslCredits.ToolTipText = credits.ToString().Substring(Environment.NewLine.Length);
 			}
 			else
 			{
@@ -196,7 +197,7 @@ namespace SMSSenderApplication.Core
 
 		private void mnuInfo_Click(object sender, EventArgs e)
 		{
-
+			MessageBox.Show(String.Format("{0}{1}{2}", ProjectClassParameters.ProjectName, Environment.NewLine, ProjectClassParameters.CompanyName), ProjectClassParameters.ProjectName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 
 		private void mnuExit_Click(object sender, EventArgs e)
@@ -217,7 +218,6 @@ namespace SMSSenderApplication.Core
 				e.Cancel = true;
 				return;
 			}
-			Application.Exit();
 		}
 
 		private void frmMainStandard_Load(object sender, EventArgs e)

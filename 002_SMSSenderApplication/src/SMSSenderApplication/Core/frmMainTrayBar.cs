@@ -234,6 +234,7 @@ namespace SMSSenderApplication.Core
 		{
 			this.cmsInfo.Click += new EventHandler(cmsInfo_Click);
 			this.cmsSettings.Click += new EventHandler(cmsPreferences_Click);
+			this.Closing += new CancelEventHandler(Form_OnClosing);
 
 			ProjectClassParameters.LanguageManager.SelectedLanguageChanged += new MultiLanguage.SelectedLanguageChangedEventHandler(this.LanguageManager_SelectedLanguageChanged);
 
@@ -347,6 +348,7 @@ namespace SMSSenderApplication.Core
 
 		void cmsInfo_Click(object sender, EventArgs e)
 		{
+			MessageBox.Show(String.Format("{0}{1}{2}", ProjectClassParameters.ProjectName, Environment.NewLine, ProjectClassParameters.CompanyName), ProjectClassParameters.ProjectName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 
 		void cmsExit_Click(object sender, EventArgs e)
@@ -387,8 +389,6 @@ namespace SMSSenderApplication.Core
 				e.Cancel = true;
 				return;
 			}
-
-			Application.Exit();
 		}
 
 		/// <summary>

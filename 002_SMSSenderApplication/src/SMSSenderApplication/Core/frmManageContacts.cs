@@ -405,7 +405,7 @@ namespace SMSSenderApplication.Core {
         //Write to file
         if(ContactCollection.ExportToTXT(path, true) == false) {
           //Message Box:A error has ocurried while trying to export to file. Please check!
-          string message = String.Format(ProjectClassParameters.LanguageManager.GetString("frmManageContacts~MessageBox001"));
+          string message = String.Format(ProjectClassParameters.LanguageManager.GetString("frmManageContacts~MessageBox002"));
           MessageBox.Show(message, ProjectClassParameters.ProjectName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }//if
       }//if
@@ -483,6 +483,7 @@ namespace SMSSenderApplication.Core {
         }
         else {
           //Update item in the same place
+          ProjectClassParameters.Contacts[newContact.Key] = newContact;
           LoadItemInList(newContact, item, false);
         }//if
 

@@ -248,8 +248,8 @@ namespace SMSSenderApplication.Core {
 					// The national prefix, prefix and number are joined without separators, e.g.
 					// "39", "333", "1234567" give "393331234567".
 					lviItem = lvwReport.Items.Add(string.Format("{0}{1}{2}", sms.Contact.NationalPrefix, sms.Contact.Prefix, sms.Contact.PhoneNumber));
-					lviItem.SubItems.Add(sms.Contact.Name);
 					lviItem.SubItems.Add(sms.Contact.Surname);
+					lviItem.SubItems.Add(sms.Contact.Name);
 					lviItem.SubItems.Add(sms.Status);
 				}
 			}

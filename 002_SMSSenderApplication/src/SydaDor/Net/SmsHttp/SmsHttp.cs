@@ -224,7 +224,7 @@ namespace SydaDor.Net.SmsHttp
 		{
 			// Goes through the checksum path, which takes no originator. An [Originator] tag in
 			// the address stays as literal text.
-			return SendSms(_HttpAddressFormat, _AnswerFormat, recipientPrefix, recipientNumber, message, messageID, checksum, _Timeout, encodeUrlProvider);
+			return SendSms(_HttpAddressFormat, _AnswerFormat, recipientPrefix, recipientNumber, message, checksum, messageID, _Timeout, encodeUrlProvider);
 		}
 
 		/// <summary>
