@@ -67,14 +67,21 @@ namespace ProgrammaSMS.Tests
 		public Gateway(string credits)
 		{
 			int port = Env.FreePort();
-			string exe = Path.Combine(Path.GetDirectoryName(typeof(Gateway).Assembly.Location), "SmsGateway.exe");
+			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SmsGateway.exe");
 			ProcessStartInfo info = new ProcessStartInfo("mono", string.Format("\"{0}\" --port {1} --user demo --password secret --credits {2}", exe, port, credits));
 			info.UseShellExecute = false;
 			info.RedirectStandardOutput = true;
 			_Process = Process.Start(info);
+			// The first line says that it listens; each later one is a message it took.
 			_Process.StandardOutput.ReadLine();
-			_Process.OutputDataReceived += (s, e) => { if (e.Data != null) lock (Lines) Lines.Add(e.Data); };
-			_Process.BeginOutputReadLine();
+			new System.Threading.Thread(() =>
+			{
+				string line;
+				while ((line = _Process.StandardOutput.ReadLine()) != null)
+				{
+					lock (Lines) Lines.Add(line);
+				}
+			}) { IsBackground = true }.Start();
 			ProjectClassParameters.Configuration.HTTPGatewayURL = string.Format("http://localhost:{0}/SmsGateway/httpGateway/", port);
 		}
 
