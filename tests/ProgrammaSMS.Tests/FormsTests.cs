@@ -13,11 +13,6 @@ namespace ProgrammaSMS.Tests
 			Env.Reset();
 		}
 
-		private static void Click(object form, string handler)
-		{
-			Ui.Call(form, handler, null, EventArgs.Empty);
-		}
-
 		private static string[] Rows(Form form, string listView)
 		{
 			return Ui.Field<ListView>(form, listView).Items.Cast<ListViewItem>()
@@ -85,7 +80,7 @@ namespace ProgrammaSMS.Tests
 				string shown = null;
 				using (Ui.WhenShown("MessageBoxForm", f => { shown = f.Text + "|" + Ui.Field<string>(f, "msgbox_text"); f.DialogResult = DialogResult.OK; }))
 				{
-					Click(main, "mnuInfo_Click");
+					Ui.Click(main, "mnuInfo_Click");
 				}
 				Assert.Equal("ProgrammaSMS_2|ProgrammaSMS_2" + Environment.NewLine + "Sample Soft", shown);
 			}
@@ -98,13 +93,13 @@ namespace ProgrammaSMS.Tests
 			main.Show();
 			using (Watch no = Ui.AnswerMessageBoxes(DialogResult.No))
 			{
-				Click(main, "mnuExit_Click");
+				Ui.Click(main, "mnuExit_Click");
 				Assert.Equal(1, no.Count);
 				Assert.False(main.IsDisposed);
 			}
 			using (Watch yes = Ui.AnswerMessageBoxes(DialogResult.Yes))
 			{
-				Click(main, "mnuExit_Click");
+				Ui.Click(main, "mnuExit_Click");
 				Assert.Equal(1, yes.Count);
 				Assert.True(main.IsDisposed);
 			}
@@ -119,21 +114,21 @@ namespace ProgrammaSMS.Tests
 			using (frmManageContacts form = new frmManageContacts())
 			{
 				form.Start(false);
-				Func<string> search = () => { Click(form, "btnSearch_Click"); return string.Join(",", Rows(form, "lvwContacts").Select(r => r.Split(' ')[0]).OrderBy(s => s)); };
+				Func<string> search = () => { Ui.Click(form, "btnSearch_Click"); return string.Join(",", Rows(form, "lvwContacts").Select(r => r.Split(' ')[0]).OrderBy(s => s)); };
 
 				Ui.Find<TextBox>(form, "txtSurname").Text = "ross";
 				Assert.Equal("Rossi,Rossini", search());
-				Click(form, "btnClear_Click");
+				Ui.Click(form, "btnClear_Click");
 				Assert.Empty(Rows(form, "lvwContacts"));
 				Ui.Find<TextBox>(form, "txtName").Text = "Ma";
 				Assert.Equal("Bianchi,Rossi", search());
-				Click(form, "btnClear_Click");
+				Ui.Click(form, "btnClear_Click");
 				Ui.Find<ComboBox>(form, "cmbSex").SelectedIndex = 1;
 				Assert.Equal("Bianchi,Rossini", search());
-				Click(form, "btnClear_Click");
+				Ui.Click(form, "btnClear_Click");
 				Ui.Find<DateTimePicker>(form, "dateBirthFrom").Value = new DateTime(1990, 1, 1);
 				Assert.Equal("Bianchi,Rossini", search());
-				Click(form, "btnClear_Click");
+				Ui.Click(form, "btnClear_Click");
 				Ui.Find<ComboBox>(form, "cmbList").SelectedItem = "Friends";
 				Assert.Equal("Bianchi,Rossi", search());
 			}
@@ -156,19 +151,19 @@ namespace ProgrammaSMS.Tests
 				form.Start(false);
 				using (Ui.WhenShown("frmManageContact", f => FillContact(f, "txtSurname", "Verdi", "txtName", "Luca", "txtNationalPrefix", "+39", "txtPrefix", "333", "txtPhoneNumber", "1234567")))
 				{
-					Click(form, "btnNew_Click");
+					Ui.Click(form, "btnNew_Click");
 				}
 				Assert.Equal("Verdi", ContactCollection.Deserialize(false).Values.Single().Surname);
 
 				using (Ui.WhenShown("frmManageContact", f => FillContact(f, "txtEmail", "luca@example.com")))
 				{
-					Click(form, "btnEdit_Click");
+					Ui.Click(form, "btnEdit_Click");
 				}
 				Assert.Equal("luca@example.com", ContactCollection.Deserialize(false).Values.Single().Email);
 
 				using (Ui.WhenShown("frmManageContact", f => FillContact(f, "txtSurname", "Verdini")))
 				{
-					Click(form, "btnEdit_Click");
+					Ui.Click(form, "btnEdit_Click");
 				}
 				ContactCollection reloaded = ContactCollection.Deserialize(false);
 				Contact edited = reloaded.Values.Single();
@@ -186,20 +181,20 @@ namespace ProgrammaSMS.Tests
 			using (frmManageContacts form = new frmManageContacts())
 			{
 				form.Start(false);
-				Click(form, "btnSearch_Click");
+				Ui.Click(form, "btnSearch_Click");
 				ListView list = Ui.Field<ListView>(form, "lvwContacts");
 				list.Items[0].Selected = true;
 				using (Ui.AnswerMessageBoxes(DialogResult.No))
 				{
-					Click(form, "btnRemove_Click");
+					Ui.Click(form, "btnRemove_Click");
 				}
 				Assert.Equal(2, list.Items.Count);
 
 				using (Ui.AnswerMessageBoxes(DialogResult.Yes))
 				{
-					Click(form, "btnRemove_Click");
+					Ui.Click(form, "btnRemove_Click");
 					Assert.Equal("Rossi", ContactCollection.Deserialize(false).Values.Single().Surname);
-					Click(form, "btnRemoveAll_Click");
+					Ui.Click(form, "btnRemoveAll_Click");
 				}
 				Assert.Empty(ContactCollection.Deserialize(false));
 				Assert.Empty(list.Items);
@@ -238,9 +233,9 @@ namespace ProgrammaSMS.Tests
 			{
 				Ui.Find<ComboBox>(f, "cmbFilter").SelectedIndex = 1;
 				errors = Rows(f, "lvwReport");
-				Click(f, "optNoFilter_Click");
+				Ui.Click(f, "optNoFilter_Click");
 				all = Rows(f, "lvwReport");
-				Click(f, "mnuCopyAllReport_Click");
+				Ui.Click(f, "mnuCopyAllReport_Click");
 				copied = Clipboard.GetText();
 				f.Close();
 			}))

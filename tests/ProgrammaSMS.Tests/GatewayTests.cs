@@ -19,11 +19,6 @@ namespace ProgrammaSMS.Tests
 			Env.Reset();
 		}
 
-		private static void Click(object form, string handler)
-		{
-			Ui.Call(form, handler, null, EventArgs.Empty);
-		}
-
 		private static frmSender StartSender(SendType sendType, string text)
 		{
 			frmSender sender = new frmSender();
@@ -58,7 +53,8 @@ namespace ProgrammaSMS.Tests
 
 				ProjectClassParameters.Configuration.DecryptedPassword = "wrong";
 				Assert.Equal("Status: NOT CONNECTED", status(main));
-				Click(main, "timer_Tick");
+				Assert.False(Ui.Find<Button>(StartSender(SendType.Single, "Hi"), "btnSend").Enabled);
+				Ui.Click(main, "timer_Tick");
 				Assert.Equal("User: #NOT CONNECTED#", strip.Items["tsslUser"].Text);
 			}
 			ProjectClassParameters.Configuration.DecryptedPassword = "secret";
@@ -80,7 +76,7 @@ namespace ProgrammaSMS.Tests
 				Assert.Contains("Status: CONNECTED LOW CREDIT", (string)Ui.Call(tray, "CheckApplicationStatus"));
 				Assert.Equal(Color.FromArgb(230, 200, 0).ToArgb(), icon.Icon.ToBitmap().GetPixel(8, 8).ToArgb());
 				ProjectClassParameters.Configuration.DecryptedPassword = "wrong";
-				Click(tray, "timer_Tick");
+				Ui.Click(tray, "timer_Tick");
 				Assert.Equal(Color.FromArgb(128, 128, 128).ToArgb(), icon.Icon.ToBitmap().GetPixel(8, 8).ToArgb());
 			}
 		}
@@ -95,7 +91,7 @@ namespace ProgrammaSMS.Tests
 				string warning = null;
 				using (Ui.WhenShown("MessageBoxForm", f => { warning = Ui.Field<string>(f, "msgbox_text"); f.DialogResult = DialogResult.OK; }))
 				{
-					Click(sender, "btnSend_Click");
+					Ui.Click(sender, "btnSend_Click");
 				}
 				Assert.Equal("Insert prefix." + Environment.NewLine + "Insert phone number." + Environment.NewLine, warning);
 
@@ -104,7 +100,7 @@ namespace ProgrammaSMS.Tests
 				Ui.Find<CheckBox>(sender, "chkDeferredSending").Checked = true;
 				DateTime tomorrow = DateTime.Today.AddDays(1);
 				Ui.Find<DateTimePicker>(sender, "dateDeferredSendingDate").Value = tomorrow;
-				Click(sender, "btnSend_Click");
+				Ui.Click(sender, "btnSend_Click");
 				Assert.True(sender.IsDisposed);
 				string line = gateway.Sent(1).Single();
 				Assert.Contains(string.Format("DDT={0:yyyyMMdd}", tomorrow), line);
@@ -135,16 +131,16 @@ namespace ProgrammaSMS.Tests
 				frmSender sender = StartSender(SendType.ContactsList, "Hi all");
 				using (Ui.WhenShown("frmManageContacts", f =>
 				{
-					Click(f, "btnSearch_Click");
-					Click(f, "btnSelectAll_Click");
+					Ui.Click(f, "btnSearch_Click");
+					Ui.Click(f, "btnSelectAll_Click");
 					Ui.Field<ListView>(f, "lvwContacts").Items.Cast<ListViewItem>().Single(i => i.Text == "Verdi").Checked = false;
 					Ui.Find<Button>(f, "btnOK").PerformClick();
 				}))
 				{
-					Click(sender, "btnSelectContacts_Click");
+					Ui.Click(sender, "btnSelectContacts_Click");
 				}
 				Assert.Equal("2", Ui.Find<TextBox>(sender, "txtFileName").Text);
-				Click(sender, "btnSend_Click");
+				Ui.Click(sender, "btnSend_Click");
 
 				Assert.Equal(new[] { "+393331111111", "+393472222222" }, gateway.Sent(2).Select(l => l.Split(new[] { "To=" }, StringSplitOptions.None)[1].Split(' ')[0]).OrderBy(n => n));
 			}
@@ -160,7 +156,7 @@ namespace ProgrammaSMS.Tests
 			{
 				frmSender sender = StartSender(SendType.ExternalList, "Hi list");
 				Ui.Find<TextBox>(sender, "txtFileName").Text = file;
-				Click(sender, "btnSend_Click");
+				Ui.Click(sender, "btnSend_Click");
 
 				Assert.Equal(new[] { "+393331111111", "+393332222222", "+442071234567" }, gateway.Sent(3).Select(l => l.Split(new[] { "To=" }, StringSplitOptions.None)[1].Split(' ')[0]));
 			}

@@ -121,6 +121,11 @@ namespace ProgrammaSMS.Tests
 			}
 		}
 
+		public static void Click(object form, string handler)
+		{
+			Call(form, handler, null, EventArgs.Empty);
+		}
+
 		public static T Field<T>(object target, string name)
 		{
 			return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
