@@ -19,7 +19,7 @@ namespace ProgrammaSMS.Tests
 	/// </summary>
 	static class Env
 	{
-		public static void Reset(Languages language = Languages.EN)
+		public static void Reset()
 		{
 			System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 			ProjectClassParameters.ProjectName = "ProgrammaSMS_2";
@@ -28,7 +28,6 @@ namespace ProgrammaSMS.Tests
 			Directory.CreateDirectory(ProjectClassParameters.UserConfigurationPath);
 			ProjectClassParameters.DefaultLanguage = Languages.EN;
 			ProjectClassParameters.LanguageManager = new SMSSenderCustomApplication.MultiLanguage(Languages.EN);
-			ProjectClassParameters.LanguageManager.SelectedLanguage = language;
 			ProjectClassParameters.ConfigurationFileName = "Configuration.cfg";
 			ProjectClassParameters.ContactsFileName = "Contacts.cts";
 			ProjectClassParameters.Configuration = new Configuration();
@@ -62,7 +61,7 @@ namespace ProgrammaSMS.Tests
 	sealed class Gateway : IDisposable
 	{
 		private readonly Process _Process;
-		public readonly List<string> Lines = new List<string>();
+		private readonly List<string> Lines = new List<string>();
 
 		public Gateway(string credits)
 		{
