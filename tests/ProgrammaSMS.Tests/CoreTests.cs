@@ -79,8 +79,6 @@ namespace ProgrammaSMS.Tests
 		[Fact]
 		public void ExportThenImport_GivesBackTheSameContacts()
 		{
-			// Export writes dd/MM/yyyy and import reads the date in the current culture: the Italian one.
-			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
 			Contact rossi = Env.AddContact("Rossi", "Mario", "M", new DateTime(1980, 3, 5), "333", "1234567", "Friends");
 			rossi.Email = "mario@example.com";
 			Env.AddContact("Bianchi", "Anna", "F", DateTime.MinValue, "347", "7654321", null);

@@ -158,7 +158,7 @@ namespace SMSSenderApplication.Core
 
 								try
 								{
-									contact.BirthDate = Convert.ToDateTime(record[3]);
+									contact.BirthDate = DateTime.ParseExact(record[3], "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 								}
 								catch
 								{
