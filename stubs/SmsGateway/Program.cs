@@ -80,39 +80,36 @@ namespace SmsGateway
 
 		private static String Answer(String path, NameValueCollection query)
 		{
-			lock (_Countries)
+			if (query["User"] != _User || query["Password"] != _Password)
 			{
-				if (query["User"] != _User || query["Password"] != _Password)
-				{
-					return "-ERR Invalid user or password\n";
-				}
-
-				if (path.EndsWith("/GetUserStatus.aspx", StringComparison.OrdinalIgnoreCase))
-				{
-					StringBuilder answer = new StringBuilder("+OK\nCredit=\n");
-					foreach (Country country in _Countries)
-					{
-						answer.Append(String.Format("{0}={1}\n", country.Code, country.Credits));
-					}
-					return answer.Append(".\n").ToString();
-				}
-
-				if (path.EndsWith("/SendMessage.aspx", StringComparison.OrdinalIgnoreCase))
-				{
-					String number = query["AdCs"] ?? String.Empty;
-					Country country = _Countries.Find(c => number.StartsWith(c.NationalPrefix));
-					if (country == null || country.Credits <= 0)
-					{
-						return "+OK\nErrors=1\n";
-					}
-
-					country.Credits--;
-					Console.WriteLine(String.Format("{0:yyyy-MM-dd HH:mm:ss} DDT={1} From={2} To={3} Text={4}", DateTime.Now, query["DDT"] ?? "-", query["OAdC"], number, query["Message"]));
-					return "+OK\nSent=1\n";
-				}
-
-				return "-ERR Unknown page\n";
+				return "-ERR Invalid user or password\n";
 			}
+
+			if (path.EndsWith("/GetUserStatus.aspx", StringComparison.OrdinalIgnoreCase))
+			{
+				StringBuilder answer = new StringBuilder("+OK\nCredit=\n");
+				foreach (Country country in _Countries)
+				{
+					answer.Append(String.Format("{0}={1}\n", country.Code, country.Credits));
+				}
+				return answer.Append(".\n").ToString();
+			}
+
+			if (path.EndsWith("/SendMessage.aspx", StringComparison.OrdinalIgnoreCase))
+			{
+				String number = query["AdCs"] ?? String.Empty;
+				Country country = _Countries.Find(c => number.StartsWith(c.NationalPrefix));
+				if (country == null || country.Credits <= 0)
+				{
+					return "+OK\nErrors=1\n";
+				}
+
+				country.Credits--;
+				Console.WriteLine(String.Format("{0:yyyy-MM-dd HH:mm:ss} DDT={1} From={2} To={3} Text={4}", DateTime.Now, query["DDT"] ?? "-", query["OAdC"], number, query["Message"]));
+				return "+OK\nSent=1\n";
+			}
+
+			return "-ERR Unknown page\n";
 		}
 	}
 }
