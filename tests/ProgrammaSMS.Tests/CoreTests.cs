@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using SMSSenderApplication.Core;
 using Xunit;
 
@@ -45,7 +46,7 @@ namespace ProgrammaSMS.Tests
 		}
 
 		[Fact]
-		public void ProcessorHash_IsThisMachinesAndANewConfigurationSavedFromSettingsCarriesIt()
+		public void ProcessorHash_IsThisMachinesAndANewConfigurationSavedFromSettingsCarriesIt_ANonNumericLimitOrZeroIntervalIsRefused()
 		{
 			string mid = Functions.GetHashProcessorNumber();
 			Assert.Equal(mid, Functions.GetHashProcessorNumber());
@@ -55,6 +56,18 @@ namespace ProgrammaSMS.Tests
 			using (frmConfiguration form = new frmConfiguration())
 			{
 				Ui.Call(form, "LoadConfiguration", false);
+				Ui.Find<TextBox>(form, "txtCheckCreditLimit").Text = "abc";
+				Ui.Find<TextBox>(form, "txtCreditCheckTimerInterval").Text = "0";
+				string warning = null;
+				using (Ui.WhenShown("MessageBoxForm", f => { warning = Ui.Field<string>(f, "msgbox_text"); f.DialogResult = DialogResult.OK; }))
+				{
+					Ui.Click(form, "btnOkLog_Click");
+				}
+				Assert.Equal("Insert cretit check limit." + Environment.NewLine + "Insert credit check interval." + Environment.NewLine, warning);
+				Assert.False(File.Exists(ConfigurationFile));
+
+				Ui.Find<TextBox>(form, "txtCheckCreditLimit").Text = "100";
+				Ui.Find<TextBox>(form, "txtCreditCheckTimerInterval").Text = "1";
 				Assert.True(form.SaveConfiguration());
 			}
 			Assert.Equal(mid, Configuration.Deserialize(false).MID);

@@ -227,12 +227,16 @@ namespace ProgrammaSMS.Tests
 		[Fact]
 		public void Report_FiltersByStatusOrShowsAll_AndCopiesTheRows()
 		{
-			string[] errors = null, all = null;
+			string[] noFilterText = null, errors = null, filterTextCleared = null, all = null;
 			string copied = null;
 			using (Ui.WhenShown("frmReport", f =>
 			{
+				Ui.Click(f, "optYesFilter_Click");
+				noFilterText = Rows(f, "lvwReport");
 				Ui.Find<ComboBox>(f, "cmbFilter").SelectedIndex = 1;
 				errors = Rows(f, "lvwReport");
+				Ui.Find<ComboBox>(f, "cmbFilter").Text = string.Empty;
+				filterTextCleared = Rows(f, "lvwReport");
 				Ui.Click(f, "optNoFilter_Click");
 				all = Rows(f, "lvwReport");
 				Ui.Click(f, "mnuCopyAllReport_Click");
@@ -242,7 +246,9 @@ namespace ProgrammaSMS.Tests
 			{
 				new frmReport().Start(Destinations());
 			}
+			Assert.Equal(3, noFilterText.Length);
 			Assert.Equal(new[] { "+393331234567 Rossi Mario E E" }, errors);
+			Assert.Equal(3, filterTextCleared.Length);
 			Assert.Equal(3, all.Length);
 			Assert.StartsWith("+393331234567\tRossi\tMario S\tS\t\r\n", copied);
 		}

@@ -159,6 +159,7 @@ namespace ProgrammaSMS.Tests
 				Ui.Click(sender, "btnSend_Click");
 
 				Assert.Equal(new[] { "+393331111111", "+393332222222", "+442071234567" }, gateway.Sent(3).Select(l => l.Split(new[] { "To=" }, StringSplitOptions.None)[1].Split(' ')[0]));
+				File.AppendAllText(file, "+393333333333");
 			}
 		}
 	}

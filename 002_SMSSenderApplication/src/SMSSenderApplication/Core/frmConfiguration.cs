@@ -460,8 +460,7 @@ namespace SMSSenderApplication.Core
 			configuration.HTTPGatewayURL = this.txtHTTPGatewayURL.Text.Trim();
 			configuration.SendSmsPage = this.txtSendSmsPage.Text.Trim();
 			configuration.CreditCheckPage = this.txtCheckCreditPage.Text.Trim();
-			// The check limit must be an integer; CheckFields only rejects an empty box, so other
-			// non-numeric text throws here.
+			// The check limit is an integer; CheckFields rejects any other text.
 			configuration.CreditCheckLimit = Convert.ToInt32(this.txtCheckCreditLimit.Text);
 			configuration.CreditCheckAuto = this.chkCheckCreditAuto.Checked;
 			configuration.ShowReport = this.chkShowReport.Checked;
@@ -576,7 +575,8 @@ namespace SMSSenderApplication.Core
 				}
 			}
 
-			if (this.txtCheckCreditLimit.Text == string.Empty)
+			int number;
+			if (!int.TryParse(this.txtCheckCreditLimit.Text, out number))
 			{
 				error += string.Format(ProjectClassParameters.LanguageManager.GetString("frmConfiguration~ErrorMessage005"), Environment.NewLine);
 				if (control == null)
@@ -585,8 +585,9 @@ namespace SMSSenderApplication.Core
 				}
 			}
 
-			// The interval is required only when automatic credit checking is on.
-			if (this.chkCheckCreditAuto.Checked && this.txtCreditCheckTimerInterval.Text == string.Empty)
+			// The interval is required only when automatic credit checking is on, as a whole number
+			// of minutes above 0, the least interval the timer takes.
+			if (this.chkCheckCreditAuto.Checked && (!int.TryParse(this.txtCreditCheckTimerInterval.Text, out number) || number <= 0))
 			{
 				error += string.Format(ProjectClassParameters.LanguageManager.GetString("frmConfiguration~ErrorMessage006"), Environment.NewLine);
 				if (control == null)

@@ -252,6 +252,8 @@ namespace SMSSenderApplication.Core
 		private string CheckApplicationStatus()
 		{
 			CountryCreditsCollection countryCredits = null;
+			// The icon shown until now is released once one of the new ones below is set.
+			Icon previousIcon = this.notifyIcon.Icon;
 
 			bool statusConnection = Functions.CheckConnection(out countryCredits);
 			ProjectClassParameters.Credits = countryCredits;
@@ -295,6 +297,9 @@ namespace SMSSenderApplication.Core
 				messageStatus += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainTrayBar~CheckStatus007"), Environment.NewLine);
 				messageStatus += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainTrayBar~CheckStatus008"), Environment.NewLine);
 			}
+
+			if (previousIcon != null)
+				previousIcon.Dispose();
 
 			return messageStatus;
 		}

@@ -227,13 +227,13 @@ namespace SMSSenderApplication.Core {
 			lvwReport.Items.Clear();
 			cmbFilter.Enabled = true;
 			// Only the first character of the combo text is used as the filter and compared with
-			// Status. An empty combo text makes Substring throw.
-			LoadReport(_SMSDestinations, cmbFilter.Text.Substring(0, 1));
+			// Status. An empty combo text gives an empty filter, which lists every destination.
+			LoadReport(_SMSDestinations, cmbFilter.Text.Substring(0, Math.Min(1, cmbFilter.Text.Length)));
 		}
 
 		private void cmbFilter_TextChanged(object sender, System.EventArgs e) {
 			lvwReport.Items.Clear();
-			LoadReport(_SMSDestinations, cmbFilter.Text.Substring(0, 1));
+			LoadReport(_SMSDestinations, cmbFilter.Text.Substring(0, Math.Min(1, cmbFilter.Text.Length)));
 		}
 
 		/// <summary>

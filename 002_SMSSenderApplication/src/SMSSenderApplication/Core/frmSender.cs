@@ -456,6 +456,7 @@ namespace SMSSenderApplication.Core
                         smsDestinations.Add(smsDestination);
                     }
                 }
+                sr.Close();
             }
 
             return smsDestinations;
