@@ -61,7 +61,7 @@ namespace ProgrammaSMS.Tests
 				string warning = null;
 				using (Ui.WhenShown("MessageBoxForm", f => { warning = Ui.Field<string>(f, "msgbox_text"); f.DialogResult = DialogResult.OK; }))
 				{
-					Ui.Click(form, "btnOkLog_Click");
+					Ui.Click(form, "btnOK_Click");
 				}
 				Assert.Equal("Insert cretit check limit." + Environment.NewLine + "Insert credit check interval." + Environment.NewLine, warning);
 				Assert.False(File.Exists(ConfigurationFile));

@@ -62,7 +62,7 @@ namespace SMSSenderApplication.Core
 			InitializeComponent();
 			// Runs after InitializeComponent because the handlers it attaches need the buttons and
 			// check box to exist already.
-			LegaprocedureAEventi();
+			LegaProcedureAEventi();
 		}
 		
 		#endregion
@@ -152,7 +152,7 @@ namespace SMSSenderApplication.Core
             resources.ApplyResources(this.lnkPurchaseCredits, "lnkPurchaseCredits");
             this.lnkPurchaseCredits.Name = "lnkPurchaseCredits";
             this.lnkPurchaseCredits.TabStop = true;
-            this.lnkPurchaseCredits.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkBuyCredits_LinkClicked);
+            this.lnkPurchaseCredits.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkPurchaseCredits_LinkClicked);
             // 
             // pnlUserSettings
             // 
@@ -411,22 +411,22 @@ namespace SMSSenderApplication.Core
 		/// <summary>
 		/// Associates appropriate methods to events of interface controls 
 		/// </summary>
-		private void LegaprocedureAEventi()
+		private void LegaProcedureAEventi()
 		{
 			// The OK handler is attached here rather than through the designer, so btnOK has no
 			// DialogResult and the form stays open when validation fails.
-			this.btnCancel.Click += new EventHandler(this.btnCancelLog_Click);
-			this.btnOK.Click += new EventHandler(this.btnOkLog_Click);
+			this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
+			this.btnOK.Click += new EventHandler(this.btnOK_Click);
 			this.chkCheckCreditAuto.CheckedChanged += new EventHandler(this.chkCheckCreditAuto_CheckedChanged);
 		}
 
-		private void btnCancelLog_Click(object sender, EventArgs e)
+		private void btnCancel_Click(object sender, EventArgs e)
 		{
 			this.DialogResult = DialogResult.Cancel;
 			this.Close();
 		}
 
-		private void btnOkLog_Click(object sender, EventArgs e)
+		private void btnOK_Click(object sender, EventArgs e)
 		{
 			// When validation fails the dialog stays open with focus on the first invalid field; a
 			// failed save still closes it, returning Cancel.
@@ -643,7 +643,7 @@ namespace SMSSenderApplication.Core
 			}
 		}
 
-		private void lnkBuyCredits_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+		private void lnkPurchaseCredits_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			this.lnkPurchaseCredits.Links[0].Visited = true;
 			string target = e.Link.LinkData as string;

@@ -233,7 +233,7 @@ namespace SMSSenderApplication.Core
 		private void LegaProcedureAEventi()
 		{
 			this.cmsInfo.Click += new EventHandler(cmsInfo_Click);
-			this.cmsSettings.Click += new EventHandler(cmsPreferences_Click);
+			this.cmsSettings.Click += new EventHandler(cmsSettings_Click);
 			this.Closing += new CancelEventHandler(Form_OnClosing);
 
 			ProjectClassParameters.LanguageManager.SelectedLanguageChanged += new MultiLanguage.SelectedLanguageChangedEventHandler(this.LanguageManager_SelectedLanguageChanged);
@@ -328,7 +328,7 @@ namespace SMSSenderApplication.Core
 			frmContacts.Start(false);
 		}
 
-		void cmsPreferences_Click(object sender, EventArgs e)
+		void cmsSettings_Click(object sender, EventArgs e)
 		{
 			frmConfiguration form = new frmConfiguration();
 			form.Start(true);

@@ -581,7 +581,7 @@ namespace SMSSenderApplication.Core
         private void LegaProcedureAEventi()
         {
             btnSend.Click += new EventHandler(btnSend_Click);
-            btnCancel.Click += new EventHandler(btnCancelConfiguration_Click);
+            btnCancel.Click += new EventHandler(btnCancel_Click);
             txtSmsText.KeyUp += new KeyEventHandler(txtSmsText_KeyUp);
             txtPhoneNumber.KeyPress += new KeyPressEventHandler(txtPhoneNumber_KeyPress);
         }
@@ -798,7 +798,7 @@ namespace SMSSenderApplication.Core
             }
         }
 
-        private void btnCancelConfiguration_Click(object sender, EventArgs e)
+        private void btnCancel_Click(object sender, EventArgs e)
         {
             this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.Close();
