@@ -90,68 +90,68 @@ namespace SMSSenderApplication.Core
 			CountryCreditsCollection credits = null;
 			Boolean connection = Functions.CheckConnection(out credits);
 			ProjectClassParameters.Credits = credits;
-			String tmp = String.Format("{0}{1}", ProjectClassParameters.ProjectName, Environment.NewLine);
+			String messageStatus = String.Format("{0}{1}", ProjectClassParameters.ProjectName, Environment.NewLine);
 
-			tmp += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus000"),
+			messageStatus += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus000"),
 				ProjectClassParameters.Configuration.Username, Environment.NewLine);
 
 			if (connection)
 			{
 				if (credits.CheckZeroCredits())
 				{
-					tmp += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus001"),
+					messageStatus += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus001"),
 						Environment.NewLine);
 
-					tmp += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus002"),
+					messageStatus += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus002"),
 						credits.ToString(), Environment.NewLine);
 				}
 				else if (credits.CheckLowCredits())
 				{
-					tmp += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus003"),
+					messageStatus += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus003"),
 						Environment.NewLine);
 
-					tmp += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus004"),
+					messageStatus += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus004"),
 						credits.ToString(), Environment.NewLine);
 				}
 				else
 				{
-					tmp += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus005"),
+					messageStatus += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus005"),
 						Environment.NewLine);
 
-					tmp += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus006"),
+					messageStatus += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus006"),
 						credits.ToString(), Environment.NewLine);
 				}
 			}
 			else
 			{
-				tmp += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus007"),
+				messageStatus += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus007"),
 					Environment.NewLine);
 
-				tmp += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus008"),
+				messageStatus += String.Format(ProjectClassParameters.LanguageManager.GetString("frmMainStandard~CheckStatus008"),
 					Environment.NewLine);
 			}
-			return tmp;
+			return messageStatus;
 		}
 
 		private void mnuSendSMSSingle_Click(object sender, EventArgs e)
 		{
-			frmSender frmSingleSMSSender = new frmSender();
-			frmSingleSMSSender.MdiParent = this;
-			frmSingleSMSSender.Start(SendType.Single);
+			frmSender frmSender = new frmSender();
+			frmSender.MdiParent = this;
+			frmSender.Start(SendType.Single);
 		}
 
 		private void mnuSendSMSFromContactsList_Click(object sender, EventArgs e)
 		{
-			frmSender frmSingleSMSSender = new frmSender();
-			frmSingleSMSSender.MdiParent = this;
-			frmSingleSMSSender.Start(SendType.ContactsList);
+			frmSender frmSender = new frmSender();
+			frmSender.MdiParent = this;
+			frmSender.Start(SendType.ContactsList);
 		}
 
 		private void mnuSendSMSFromExternalList_Click(object sender, EventArgs e)
 		{
-			frmSender frmSingleSMSSender = new frmSender();
-			frmSingleSMSSender.MdiParent = this;
-			frmSingleSMSSender.Start(SendType.ExternalList);
+			frmSender frmSender = new frmSender();
+			frmSender.MdiParent = this;
+			frmSender.Start(SendType.ExternalList);
 		}
 
 		private void mnuCreditsPurchase_Click(object sender, EventArgs e)
