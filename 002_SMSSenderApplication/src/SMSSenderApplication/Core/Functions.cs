@@ -136,7 +136,7 @@ namespace SMSSenderApplication.Core
 							try
 							{
 								CountryCredits cc = new CountryCredits(
-									line.Split('=')[0].ToString(),
+									line.Split('=')[0],
 									Int32.Parse(line.Split('=')[1]));
 
 								credits.Add(cc);

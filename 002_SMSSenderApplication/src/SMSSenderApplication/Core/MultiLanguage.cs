@@ -61,7 +61,7 @@ namespace SMSSenderApplication.Core
       _MultiLanguageStrings.TryGetValue(string.Format("{0}~{1}~{2}", _SelectedLanguage, k[0], k[1]), out s);
       if (string.IsNullOrEmpty(s))
         {
-        s = _MultiLanguageStrings[string.Format("{0}~{1}~{2}", ((Languages)ProjectClassParameters.DefaultLanguage).ToString(), k[0], k[1])];
+        s = _MultiLanguageStrings[string.Format("{0}~{1}~{2}", ProjectClassParameters.DefaultLanguage.ToString(), k[0], k[1])];
         }
 
       return s;

@@ -366,7 +366,7 @@ namespace SMSSenderApplication.Core
 		/// </summary>
 		void timer_Tick(object sender, EventArgs e)
 		{
-			string messageStatus = this.CheckApplicationStatus();
+			this.CheckApplicationStatus();
 		}
 
 		/// <summary>

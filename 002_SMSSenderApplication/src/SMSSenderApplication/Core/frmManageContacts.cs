@@ -367,7 +367,6 @@ namespace SMSSenderApplication.Core {
 
       // MultiSelect is off, so the first selected row is the only one.
       ListViewItem item = lvwContacts.SelectedItems[0];
-      Contact contact = (Contact) item.Tag;
       string key = item.Name;
       lvwContacts.Items.Remove(item);
       // The row Name holds the key, so removing by it keeps the collection and the list in step.

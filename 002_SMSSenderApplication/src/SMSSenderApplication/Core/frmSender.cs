@@ -534,7 +534,7 @@ namespace SMSSenderApplication.Core
                 progressBar.Refresh();
                 // The percentage is rounded down, so 1 of 3 shows 33% and only the last message
                 // shows 100%.
-                lblPerc.Text = string.Format("{0:0}%", Math.Floor((((float)i / (float)smsDestinations.Count) * 100)));
+                lblPerc.Text = string.Format("{0:0}%", Math.Floor((((float)i / smsDestinations.Count) * 100)));
                 lblPerc.Refresh();
                 lblProgress.Text = string.Format("{0:0}/{1:0}", i, smsDestinations.Count);
                 lblProgress.Refresh();
@@ -592,8 +592,7 @@ namespace SMSSenderApplication.Core
         /// </summary>
         private void txtSmsText_KeyUp(object sender, KeyEventArgs e)
         {
-            string strBody = txtSmsText.Text;
-            int LenSms = strBody.Length;
+            int LenSms = txtSmsText.Text.Length;
             int nSms = NumberOfSMS(LenSms);
 
             lblCounter.Text = string.Format("{0:0}", LenSms);
